@@ -319,7 +319,7 @@ namespace DHI.ResultPresenter.ResultBrowser
                 double? minimumValue = ts.Data.Minimum();
                 if (minimumValue.HasValue)
                 {
-                    double? v = ts.Data.Values.OrderBy(x => x.Value).First();
+                    double? v = ts.Data.Values.Where(x => x.HasValue).OrderBy(x => x.Value).First();
                     minimumValue = new double?(v.Value);
                     double min = (double)minimumValue;
                     minStr = min.ToString();
@@ -327,7 +327,7 @@ namespace DHI.ResultPresenter.ResultBrowser
                 double? maximumValue = ts.Data.Maximum();
                 if (maximumValue.HasValue)
                 {
-                    double? v = ts.Data.Values.OrderBy(x => x.Value).Last();
+                    double? v = ts.Data.Values.Where(x => x.HasValue).OrderBy(x => x.Value).Last();
                     maximumValue = new double?(v.Value);
                     double max = (double)maximumValue;
                     maxStr = max.ToString();

@@ -130,6 +130,20 @@ namespace DHI.ResultPresenter.ResultBrowser.Tests
         }
 
         [Fact]
+        public void MissingValueKeepsItsRowAndTheRowsAfterIt()
+        {
+            AddFeature(NetElementType.GlobalNode, "N1", "ID", "N1");
+            Display(AddSeries(NetElementType.GlobalNode, "N1", 0, TsItemSet.Group.Standard, "WaterLevel", eumItem.eumIWaterLevel, 6.0, null, 6.5),
+                AddSeries(NetElementType.GlobalNode, "N1", 0, TsItemSet.Group.Standard, "WaterDepth", eumItem.eumIWaterDepth, 1.0, 2.5, 1.5));
+
+            Assert.Equal(new[]
+            {
+                new[] { "Node Water Level", "", "6", "6.5" },
+                new[] { "Node Depth", "", "1", "2.5" }
+            }, Rows().Skip(2));
+        }
+
+        [Fact]
         public void UndefinedQuantityShowsOnAPumpOnly()
         {
             AddFeature(NetElementType.GlobalPump, "P1", "Name", "P1");
