@@ -320,16 +320,14 @@ namespace DHI.ResultPresenter.ResultBrowser
                 if (minimumValue.HasValue)
                 {
                     double? v = ts.Data.Values.Where(x => x.HasValue).OrderBy(x => x.Value).First();
-                    minimumValue = new double?(v.Value);
-                    double min = (double)minimumValue;
+                    double min = v.Value;
                     minStr = min.ToString();
                 }
                 double? maximumValue = ts.Data.Maximum();
                 if (maximumValue.HasValue)
                 {
                     double? v = ts.Data.Values.Where(x => x.HasValue).OrderBy(x => x.Value).Last();
-                    maximumValue = new double?(v.Value);
-                    double max = (double)maximumValue;
+                    double max = v.Value;
                     maxStr = max.ToString();
                 }
             }
